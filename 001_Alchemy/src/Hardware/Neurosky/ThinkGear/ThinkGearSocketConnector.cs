@@ -296,9 +296,7 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
                     timeoutTimer = new Timer(timeoutTimer_Tick);
                     asyncOp = AsyncOperationManager.CreateOperation(this.taskID);
 
-                    // Always connects to the loopback address; the ipAddress passed to the
-                    // constructor is stored but not used here.
-                    endPoint = new DnsEndPoint("127.0.0.1", port);
+                    endPoint = new DnsEndPoint(ipAddress, port);
 
                     socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                     // The receive buffer used later is half this size, 256 bytes.
@@ -528,11 +526,15 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
             }
             catch (Exception ex)
             {
-                // A malformed record is skipped without ending the connection, but no further
+                // A malformed record is skipped without ending the connection, and the next
                 // receive is queued after it.
                 if (ex.GetType()!=typeof(SerializationException))
                 {
                     this.EndConnection(ex);
+                }
+                else
+                {
+                    socket.ReceiveAsync(e);
                 }
             }
         }
