@@ -31,13 +31,9 @@ namespace Example
                     {
                         Console.WriteLine("attention {0}, meditation {1}, signal {2}, bands {3}", esense.Attention, esense.Meditation, esense.PoorSignal, string.Join(" ", esense.EegBands));
                         readings.Add(esense);
-                        // CheckAchievements scans the last 7 readings and keeps its streaks, so each reading is fed in once.
-                        if (readings.Count % 7 == 0)
+                        foreach (StandardAchievements earned in achievements.CheckAchievements(readings))
                         {
-                            foreach (StandardAchievements earned in achievements.CheckAchievements(readings))
-                            {
-                                Console.WriteLine("  achievement: {0}: {1}", ThinkGearAchievements.GetAchievementName(earned), ThinkGearAchievements.GetAchievementDescription(earned));
-                            }
+                            Console.WriteLine("  achievement: {0}: {1}", ThinkGearAchievements.GetAchievementName(earned), ThinkGearAchievements.GetAchievementDescription(earned));
                         }
                     }
                     else if (blink != null)

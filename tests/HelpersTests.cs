@@ -116,6 +116,17 @@ namespace Alchemy.Tests
             Assert.StartsWith("Cannot convert '1,2,3' (System.String) because Cannot parse '1,2,3'", ex.Message);
             Assert.IsType<FormatException>(ex.InnerException);
             Assert.Throws<FormatException>(() => ViewPort.Parse(""));
+
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal(1.5, ViewPort.Parse("1.5,2,3,4").X_MIN);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -125,9 +136,9 @@ namespace Alchemy.Tests
         }
 
         [Fact]
-        public void AssemblyVersionIsTheSecondPartOfTheFullName()
+        public void AssemblyVersionIsThePureVersion()
         {
-            Assert.Equal(" Version=1.0.0.0", AssemblyHelper.GetAssemblyVersion(typeof(Statistics).Assembly));
+            Assert.Equal("1.0.0.0", AssemblyHelper.GetAssemblyVersion(typeof(Statistics).Assembly));
         }
 
         [Fact]
@@ -146,8 +157,9 @@ namespace Alchemy.Tests
         public void SerializableDictionaryRoundTripsThroughSerializationHelper()
         {
             var dictionary = new SerializableDictionary<string, int> { { "a", 1 }, { "b", 2 } };
-            var copy = SerializationHelper.Deserialize<SerializableDictionary<string, int>>(SerializationHelper.Serialize(dictionary));
-            Assert.Equal(dictionary, copy);
+            string xml = SerializationHelper.Serialize(dictionary);
+            Assert.Equal('<', xml[0]);
+            Assert.Equal(dictionary, SerializationHelper.Deserialize<SerializableDictionary<string, int>>(xml));
         }
     }
 
@@ -159,6 +171,27 @@ namespace Alchemy.Tests
             var stream = new myms();
             stream.Write(new byte[] { 9, 1, 2, 3 }, 1, 3);
             Assert.Equal(new[] { 1, 2, 3 }, new[] { stream.ReadByte(), stream.ReadByte(), stream.ReadByte() });
+
+            stream.Write(new byte[] { 4, 5 }, 0, 2);
+            var buffer = new byte[3];
+            Assert.Equal(2, stream.Read(buffer, 1, 2));
+            Assert.Equal(new byte[] { 0, 4, 5 }, buffer);
+        }
+
+        [Fact]
+        public void ReadByteTimesOutOnTheTimersOwnThread()
+        {
+            int read = 0;
+            var thread = new Thread(() =>
+            {
+                var stream = new myms();
+                stream.ReadTimeout = 100;
+                read = stream.ReadByte();
+            });
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(5000), "ReadByte did not time out");
+            Assert.Equal(-1, read);
         }
 
         [Fact]

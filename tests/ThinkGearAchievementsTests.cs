@@ -53,14 +53,16 @@ namespace Alchemy.Tests
         }
 
         [Fact]
-        public void ScatterbrainStreakBuildsOverSeveralCalls()
+        public void ScatterbrainStreakBuildsOverCallsThatEachAddOneReading()
         {
             var achievements = new ThinkGearAchievements();
-            var list = Same(7, 10, 60);
-            for (int call = 0; call < 4; call++)
+            var list = new List<EsenseEventArgs>();
+            for (int count = 1; count < 30; count++)
             {
+                list.AddRange(Readings(10, 60));
                 Assert.DoesNotContain(StandardAchievements.Scatterbrain, achievements.CheckAchievements(list));
             }
+            list.AddRange(Readings(10, 60));
             Assert.Contains(StandardAchievements.Scatterbrain, achievements.CheckAchievements(list));
         }
 

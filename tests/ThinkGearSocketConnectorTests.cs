@@ -88,10 +88,8 @@ namespace Alchemy.Tests
                 Send(stream, "{\"blinkStrength\":55}");
                 Assert.Equal(55, Next<BlinkEventArgs>().BlinkStrength);
 
-                // One record is taken per receive, so the records are sent apart.
-                Send(stream, "{\"rawEeg\":120}");
-                Thread.Sleep(200);
-                Send(stream, "{\"poorSignalLevel\":200}");
+                // Both records come in one chunk.
+                Send(stream, "{\"rawEeg\":120}\r{\"poorSignalLevel\":200}");
                 var poor = Next<EsenseEventArgs>();
                 Assert.Equal(new[] { 200, Int32.MaxValue, Int32.MaxValue }, new[] { poor.PoorSignal, poor.Attention, poor.Meditation });
                 Assert.Equal(new uint[8], poor.EegBands);

@@ -16,8 +16,8 @@ namespace Alchemy.Helpers
             // getting full version name from full name (full name includes, assembly name, version and etc)
             string[] part = (asm.FullName).Split(',');
 
-            // getting pure version
-            return part[1];
+            // getting pure version from " Version=x.x.x.x"
+            return part[1].Split('=')[1];
         }
     }
 

@@ -59,10 +59,14 @@ namespace Alchemy.Helpers
 		}
 
 		/// <summary>
-		/// This event is declared but never raised in this class, so bound controls only see the
-		/// state that CanExecute returned when they first asked.
+		/// Raised whenever WPF suggests that commands check again, so bound controls follow the
+		/// current answer of CanExecute.
 		/// </summary>
-		public event EventHandler CanExecuteChanged;
+		public event EventHandler CanExecuteChanged
+		{
+			add { CommandManager.RequerySuggested += value; }
+			remove { CommandManager.RequerySuggested -= value; }
+		}
 
 
 		public void Execute(object parameter)

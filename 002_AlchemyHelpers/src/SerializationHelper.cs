@@ -20,10 +20,10 @@ namespace Alchemy.Helpers
 			XmlSerializer serializer = new XmlSerializer(serializeableObject.GetType());
 			MemoryStream memoryStream = new MemoryStream();
 
-			//Save the data as utf-8
+			//Save the data as utf-8, without a byte order mark
 			XmlWriterSettings settings = new XmlWriterSettings();
 			settings.OmitXmlDeclaration = false;
-			settings.Encoding = Encoding.UTF8;
+			settings.Encoding = new UTF8Encoding(false);
 			settings.Indent = false;
 			settings.NewLineChars = Environment.NewLine;
 			settings.ConformanceLevel = ConformanceLevel.Document;
@@ -34,8 +34,8 @@ namespace Alchemy.Helpers
 
 			serializer.Serialize(writer, serializeableObject);
 
-			// The whole buffer is decoded as UTF-8, so an encoding preamble written by the writer
-			// would appear at the start of the string.
+			// The whole buffer is decoded as UTF-8; the writer's encoding has no preamble, so the
+			// string starts with the XML declaration.
 			string data = Encoding.UTF8.GetString(
 				memoryStream.ToArray(),
 				0,

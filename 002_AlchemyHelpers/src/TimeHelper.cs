@@ -228,14 +228,14 @@ namespace Alchemy.Helpers
         {
             if (Boolean.Parse((string)parameter))
             {
-                // The text must match the culture's abbreviated month name, or ParseExact throws
-                // FormatException. Only the Month is returned.
-                DateTime dt = DateTime.ParseExact((string)value, "MMM", culture);
+                // The text must match the thread culture's abbreviated month name, as Convert
+                // gives it, or ParseExact throws FormatException. Only the Month is returned.
+                DateTime dt = DateTime.ParseExact((string)value, "MMM", Thread.CurrentThread.CurrentCulture);
                 return dt.Month;
             }
             else
             { 
-                return DateTime.ParseExact((string)value, "MMMM", culture).Month;
+                return DateTime.ParseExact((string)value, "MMMM", Thread.CurrentThread.CurrentCulture).Month;
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Alchemy.Helpers
 {
@@ -151,13 +152,13 @@ namespace Alchemy.Helpers
 					"is not in the X_MIN, X_MAX, YMIN, Y_MAX format.", viewPort));
 			}
 
-			// Parses in order X_MIN, X_MAX, Y_MIN, Y_MAX using the current culture. A culture with
-			// a comma as the decimal mark will clash with the comma separator.
+			// Parses in order X_MIN, X_MAX, Y_MIN, Y_MAX using the invariant culture, since the
+			// comma separates the values and so cannot be the decimal mark.
 			return new ViewPort(
-				double.Parse(portions[0].Trim()),
-				double.Parse(portions[1].Trim()),
-				double.Parse(portions[2].Trim()),
-				double.Parse(portions[3].Trim()));
+				double.Parse(portions[0].Trim(), CultureInfo.InvariantCulture),
+				double.Parse(portions[1].Trim(), CultureInfo.InvariantCulture),
+				double.Parse(portions[2].Trim(), CultureInfo.InvariantCulture),
+				double.Parse(portions[3].Trim(), CultureInfo.InvariantCulture));
 		}
 		#endregion
 	}

@@ -93,7 +93,7 @@ namespace Alchemy.Helpers
 			lock (this)
 			{
 				// The base MemoryStream buffer is never written, so Length and Position do not
-				// reflect the queued data.
+				// reflect the queued data; Read and ReadByte take it from the queue.
 				for (i = offset; i < offset + count; i++)
 				{
 					data.Enqueue(buffer[i]);
@@ -109,10 +109,11 @@ namespace Alchemy.Helpers
 		{
 			int by = -1; ;
 			// The timer's Tick only sets done on the dispatcher thread. If this method spins on
-			// that same thread, the tick cannot run, and the loop only ends when a byte arrives.
+			// that same thread, the tick cannot run, so the loop also ends once the timeout passes.
 			done = false;
 			myDispatcherTimer.Start();
-			while (!done)
+			DateTime end = DateTime.UtcNow + myDispatcherTimer.Interval;
+			while (!done && DateTime.UtcNow < end)
 			{
 				lock (this)
 				{
@@ -129,6 +130,21 @@ namespace Alchemy.Helpers
 			myDispatcherTimer.Stop();
 			// Returns -1 on timeout, in line with the Stream convention for end of data.
 			return by;
+		}
+
+		/// <summary>
+		/// Reads queued bytes with ReadByte until count bytes are read or a read times out
+		/// </summary>
+		/// <returns>the number of bytes read, 0 on timeout</returns>
+		public override int Read(byte[] buffer, int offset, int count)
+		{
+			int i;
+			int by;
+			for (i = 0; i < count && (by = ReadByte()) != -1; i++)
+			{
+				buffer[offset + i] = (byte)by;
+			}
+			return i;
 		}
 		#endregion
 	}

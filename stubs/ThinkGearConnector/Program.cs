@@ -35,7 +35,7 @@ namespace ThinkGearConnector
                 foreach (string line in File.ReadAllLines(args[1]))
                 {
                     if (line.Trim().Length == 0 || (!raw && line.Contains("rawEeg"))) continue;
-                    // The connector takes one record per receive, so records go one at a time.
+                    // Records are paced as the readings of a live session are.
                     byte[] record = Encoding.UTF8.GetBytes(line.Trim() + "\r");
                     stream.Write(record, 0, record.Length);
                     Thread.Sleep(100);

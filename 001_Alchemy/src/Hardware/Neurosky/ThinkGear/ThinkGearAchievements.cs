@@ -200,15 +200,20 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
         private int zoneTraineeCounter = 0;
         private int zoneMasterCounter = 0;
         private int zoneExpertCounter = 0;
+
+        /// <summary>
+        /// The newest reading scanned by an earlier call, so that a reading still in the window of
+        /// a later call is not counted again.
+        /// </summary>
+        private EsenseEventArgs lastChecked;
         #endregion
 
         /// <summary>
-        /// Scans only the last 7 readings of the list on each call, so a caller that appends one
-        /// reading per call re-feeds up to 6 old readings into the streak counters. Counters
-        /// persist across calls on this instance, so streak lengths count processed items, not
-        /// distinct readings. Fewer than 7 readings yields an empty list and leaves every counter
-        /// unchanged. Each achievement is returned at most once per instance, because its flag is
-        /// set to true before it is added.
+        /// Scans the readings among the last 7 of the list that no earlier call has scanned, so a
+        /// caller may append one reading per call. Counters persist across calls on this instance,
+        /// so streaks run on across calls. Fewer than 7 readings yields an empty list and leaves
+        /// every counter unchanged. Each achievement is returned at most once per instance, because
+        /// its flag is set to true before it is added.
         /// </summary>
         public List<StandardAchievements> CheckAchievements(List<EsenseEventArgs> list)
         {
@@ -217,11 +222,12 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
 
             if (list.Count >= 7)
             {
-                // The window is always exactly 7 items, so a length above 7 (such as 30 or 15) can
-                // only be reached by accumulating over several calls. For example, Scatterbrain
-                // needs 30 consecutive low readings, which is at least 5 calls' worth of processed
-                // items.
+                // The window is at most 7 items, so a length above 7 (such as 30 or 15) can only be
+                // reached by accumulating over several calls. For example, Scatterbrain needs 30
+                // consecutive low readings.
                 var items = list.GetRange(list.Count - 7, 7);
+                items.RemoveRange(0, items.LastIndexOf(lastChecked) + 1);
+                lastChecked = list[list.Count - 1];
 
                 foreach (var item in items)
                 {

@@ -9,6 +9,7 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.Threading;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 using Alchemy.Helpers;
 
 namespace Alchemy.Hardware.Neurosky.ThinkGear
@@ -306,11 +307,16 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
                     SocketAsyncEventArgs e = new SocketAsyncEventArgs();
                     e.RemoteEndPoint = endPoint;
                     e.Completed += new EventHandler<SocketAsyncEventArgs>(OnSocketConnectionCompleted);
-                    socket.ConnectAsync(e);
 
-                    // Set before the connect completes so that EndConnection will tear down and
+                    // Set before the connect starts so that EndConnection will tear down and
                     // report even if the connect fails.
                     isConnected = true;
+                    // A connect that completes at once raises no Completed event, so it is handled
+                    // here.
+                    if (!socket.ConnectAsync(e))
+                    {
+                        OnSocketConnectionCompleted(socket, e);
+                    }
                     return true;
                 }
                 catch
@@ -340,10 +346,11 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
         /// <summary>
         /// Culminates the async operation
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void EndConnection(Exception ex)
         {
             // Only the first call after a connect does any work, so timeouts, errors and
-            // EndConnect together report ConnectionCompleted once.
+            // EndConnect together report ConnectionCompleted once, even from different threads.
             if (isConnected)
             {
                 isConnected = false;
@@ -355,7 +362,11 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
                 {
                     if (socket != null)
                     {
-                        socket.Shutdown(SocketShutdown.Both);
+                        // An unconnected socket throws on Shutdown, so it is only closed.
+                        if (socket.Connected)
+                        {
+                            socket.Shutdown(SocketShutdown.Both);
+                        }
                         socket.Close(0);
                         socket.Dispose();
                         socket = null;
@@ -399,7 +410,10 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
                     // The config is sent before the first receive is queued so the service knows
                     // the desired format.
                     SendData(this.config, Encoding.UTF8);
-                    socket.ReceiveAsync(e);
+                    if (!socket.ReceiveAsync(e))
+                    {
+                        OnReceiveCompleted(socket, e);
+                    }
 
                 }
                 else
@@ -438,86 +452,95 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
                     }
 
                     bool dataavail = false;
-                    // Appends the new chunk to any leftover text before looking for a complete
-                    // record.
+                    // Appends the new chunk to any leftover text before looking for complete
+                    // records.
                     this.data = this.data + Encoding.UTF8.GetString(e.Buffer, e.Offset, e.BytesTransferred);
-                    int len1 = this.data.IndexOf('{');
-                    int len2 = this.data.IndexOf('\r');
-                    string substr="";
-                    // A record runs from the first '{' up to the next '\r'; text before the '{' is
-                    // discarded. Only one record is taken per receive, and any further records
-                    // wait in the buffer for the next receive.
-                    if (len1 >= 0 && len2 > 1)
+                    do
                     {
-                        dataavail=true;
-                        if (len1 > 0)
+                        dataavail = false;
+                        int len1 = this.data.IndexOf('{');
+                        int len2 = this.data.IndexOf('\r');
+                        string substr="";
+                        // A record runs from the first '{' up to the next '\r'; text before the
+                        // '{' is discarded. One record is taken per pass, until no complete
+                        // record is left in the buffer.
+                        if (len1 >= 0 && len2 > 1)
                         {
-                            this.data = this.data.Remove(0, len1);
-                            // The '\r' position shifts after removing the leading text, so it is
-                            // found again.
-                            len2 = this.data.IndexOf('\r');
+                            dataavail=true;
+                            if (len1 > 0)
+                            {
+                                this.data = this.data.Remove(0, len1);
+                                // The '\r' position shifts after removing the leading text, so it is
+                                // found again.
+                                len2 = this.data.IndexOf('\r');
+                            }
+                            substr = this.data.Substring(0, len2);
+                            // Also drops the '\r' terminator itself.
+                            this.data=this.data.Remove(0,len2+1);
                         }
-                        substr = this.data.Substring(0, len2);
-                        // Also drops the '\r' terminator itself.
-                        this.data=this.data.Remove(0,len2+1);
+                        if (dataavail)
+                        {
+                            MemoryStream stream1 = new MemoryStream(Encoding.UTF8.GetBytes(substr));
+
+                            // Raw samples are only counted, wrapping from 30 back to 0; no event is
+                            // raised for them.
+                            if (substr.Contains("raw"))
+                            {
+                                if (eegCount == 30)
+                                {
+                                    eegCount = 0;
+                                }
+                                else
+                                    eegCount++;
+                            }
+                            else if (substr.Contains("poor"))
+                            {
+                                EsensePacket packet = (EsensePacket)serPacket.ReadObject(stream1);
+
+                                if (packet != null)
+                                {
+                                    if (packet.eSense == null)
+                                    {
+                                        packet.eSense = new ESense();
+                                        // Int32.MaxValue marks attention and meditation as missing,
+                                        // matching the EsenseEventArgs default.
+                                        packet.eSense.attention = Int32.MaxValue;
+                                        packet.eSense.meditation = Int32.MaxValue;
+                                    }
+                                    if (packet.eegPower == null)
+                                    {
+                                        // A blank EegPower makes GetbandsArray return eight zeros
+                                        // instead of failing on null.
+                                        packet.eegPower = new EegPower();
+                                    }
+
+                                    // Readings arriving after teardown are dropped, so no event
+                                    // follows ConnectionCompleted.
+                                    if (isConnected)
+                                    {
+                                        asyncOp.Post(onPacketReceived, new EsenseEventArgs(this.taskID, packet.poorSignalLevel, packet.eSense.attention, packet.eSense.meditation, packet.eegPower.GetbandsArray()));
+                                    }
+                                }
+                            }
+                            else if (substr.Contains("blink"))
+                            {
+                                BlinkPacket packet = (BlinkPacket)serBlink.ReadObject(stream1);
+                                if (packet != null && isConnected == true)
+                                {
+                                    asyncOp.Post(onPacketReceived, new BlinkEventArgs(this.taskID, packet.blinkStrength));
+                                }
+                            }
+                        }
                     }
-                    if (dataavail)
+                    while (dataavail);
+
+                    // Queues the next receive, and handles it here if it completes at once; the
+                    // loop continues until a socket error or an exception ends it. After a 0-byte
+                    // receive, the service has closed, so none is queued and the timeout ends it.
+                    if (e.BytesTransferred > 0 && !socket.ReceiveAsync(e))
                     {
-                        MemoryStream stream1 = new MemoryStream(Encoding.UTF8.GetBytes(substr));
-
-                        // Raw samples are only counted, wrapping from 30 back to 0; no event is
-                        // raised for them.
-                        if (substr.Contains("raw"))
-                        {
-                            if (eegCount == 30)
-                            {
-                                eegCount = 0;
-                            }
-                            else
-                                eegCount++;
-                        }
-                        else if (substr.Contains("poor"))
-                        {
-                            EsensePacket packet = (EsensePacket)serPacket.ReadObject(stream1);
-
-                            if (packet != null)
-                            {
-                                if (packet.eSense == null)
-                                {
-                                    packet.eSense = new ESense();
-                                    // Int32.MaxValue marks attention and meditation as missing,
-                                    // matching the EsenseEventArgs default.
-                                    packet.eSense.attention = Int32.MaxValue;
-                                    packet.eSense.meditation = Int32.MaxValue;
-                                }
-                                if (packet.eegPower == null)
-                                {
-                                    // A blank EegPower makes GetbandsArray return eight zeros
-                                    // instead of failing on null.
-                                    packet.eegPower = new EegPower();
-                                }
-
-                                // Readings arriving after teardown are dropped, so no event
-                                // follows ConnectionCompleted.
-                                if (isConnected)
-                                {
-                                    asyncOp.Post(onPacketReceived, new EsenseEventArgs(this.taskID, packet.poorSignalLevel, packet.eSense.attention, packet.eSense.meditation, packet.eegPower.GetbandsArray()));
-                                }
-                            }
-                        }
-                        else if (substr.Contains("blink"))
-                        {
-                            BlinkPacket packet = (BlinkPacket)serBlink.ReadObject(stream1);
-                            if (packet != null && isConnected == true)
-                            {
-                                asyncOp.Post(onPacketReceived, new BlinkEventArgs(this.taskID, packet.blinkStrength));
-                            }
-                        }
+                        OnReceiveCompleted(sender, e);
                     }
-
-                    // Queues the next receive; the loop continues until a socket error or an
-                    // exception ends it.
-                    socket.ReceiveAsync(e);
                 }
                 else
                 {
@@ -532,9 +555,9 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
                 {
                     this.EndConnection(ex);
                 }
-                else
+                else if (!socket.ReceiveAsync(e))
                 {
-                    socket.ReceiveAsync(e);
+                    OnReceiveCompleted(sender, e);
                 }
             }
         }
