@@ -63,7 +63,7 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
         private const int zoneMasterLength = 1;
         #endregion
 
-        private AchievementsLocalization achivementLocalization = new AchievementsLocalization();
+        private AchievementsLocalization achievementLocalization = new AchievementsLocalization();
 
         /// <summary>
         /// Maps each achievement to whether it has already been earned. The check logic reads and
@@ -184,7 +184,7 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
         private int zenTraineeCounter = 0;
         private int focusExpertCounter = 0;
         private int zenExpertCounter = 0;
-        private int focusAttentionCounter = 0;
+        private int focusMasterCounter = 0;
         private int zenMasterCounter = 0;
         /// <summary>
         /// Starts at 10 rather than 0 so that a high first reading, with no preceding low one,
@@ -313,16 +313,15 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
                     if (!achievementDictionary[StandardAchievements.FocusMaster])
                     {
                         // Only an exact 100 counts, so this streak needs 7 top readings in a row.
-                        // The counter name does not follow the pattern of the other counters.
                         if (item.Attention == focusMasterThreshold)
                         {
-                            if (++focusAttentionCounter == focusMasterLength)
+                            if (++focusMasterCounter == focusMasterLength)
                             {
                                 achievementDictionary[StandardAchievements.FocusMaster] = true;
                                 achievements.Add(StandardAchievements.FocusMaster);
                             }
                         }
-                        else focusAttentionCounter = 0;
+                        else focusMasterCounter = 0;
                     }
 
                     // Zen Trainee
