@@ -142,7 +142,7 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
         /// receives is joined before parsing.
         /// </summary>
         private string data = "";
-        private DateTime lastTIme = DateTime.UtcNow;
+        private DateTime lastTime = DateTime.UtcNow;
 
         #region DataContracts
 
@@ -451,40 +451,40 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
                         timeoutTimer.Change(this.timeout, 0);
                     }
 
-                    bool dataavail = false;
+                    bool dataAvailable = false;
                     // Appends the new chunk to any leftover text before looking for complete
                     // records.
                     this.data = this.data + Encoding.UTF8.GetString(e.Buffer, e.Offset, e.BytesTransferred);
                     do
                     {
-                        dataavail = false;
-                        int len1 = this.data.IndexOf('{');
-                        int len2 = this.data.IndexOf('\r');
-                        string substr="";
+                        dataAvailable = false;
+                        int recordStart = this.data.IndexOf('{');
+                        int recordEnd = this.data.IndexOf('\r');
+                        string record="";
                         // A record runs from the first '{' up to the next '\r'; text before the
                         // '{' is discarded. One record is taken per pass, until no complete
                         // record is left in the buffer.
-                        if (len1 >= 0 && len2 > 1)
+                        if (recordStart >= 0 && recordEnd > 1)
                         {
-                            dataavail=true;
-                            if (len1 > 0)
+                            dataAvailable=true;
+                            if (recordStart > 0)
                             {
-                                this.data = this.data.Remove(0, len1);
+                                this.data = this.data.Remove(0, recordStart);
                                 // The '\r' position shifts after removing the leading text, so it is
                                 // found again.
-                                len2 = this.data.IndexOf('\r');
+                                recordEnd = this.data.IndexOf('\r');
                             }
-                            substr = this.data.Substring(0, len2);
+                            record = this.data.Substring(0, recordEnd);
                             // Also drops the '\r' terminator itself.
-                            this.data=this.data.Remove(0,len2+1);
+                            this.data=this.data.Remove(0,recordEnd+1);
                         }
-                        if (dataavail)
+                        if (dataAvailable)
                         {
-                            MemoryStream stream1 = new MemoryStream(Encoding.UTF8.GetBytes(substr));
+                            MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(record));
 
                             // Raw samples are only counted, wrapping from 30 back to 0; no event is
                             // raised for them.
-                            if (substr.Contains("raw"))
+                            if (record.Contains("raw"))
                             {
                                 if (eegCount == 30)
                                 {
@@ -493,9 +493,9 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
                                 else
                                     eegCount++;
                             }
-                            else if (substr.Contains("poor"))
+                            else if (record.Contains("poor"))
                             {
-                                EsensePacket packet = (EsensePacket)serPacket.ReadObject(stream1);
+                                EsensePacket packet = (EsensePacket)serPacket.ReadObject(stream);
 
                                 if (packet != null)
                                 {
@@ -522,9 +522,9 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
                                     }
                                 }
                             }
-                            else if (substr.Contains("blink"))
+                            else if (record.Contains("blink"))
                             {
-                                BlinkPacket packet = (BlinkPacket)serBlink.ReadObject(stream1);
+                                BlinkPacket packet = (BlinkPacket)serBlink.ReadObject(stream);
                                 if (packet != null && isConnected == true)
                                 {
                                     asyncOp.Post(onPacketReceived, new BlinkEventArgs(this.taskID, packet.blinkStrength));
@@ -532,7 +532,7 @@ namespace Alchemy.Hardware.Neurosky.ThinkGear
                             }
                         }
                     }
-                    while (dataavail);
+                    while (dataAvailable);
 
                     // Queues the next receive, and handles it here if it completes at once; the
                     // loop continues until a socket error or an exception ends it. After a 0-byte
