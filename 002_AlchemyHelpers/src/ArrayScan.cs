@@ -68,7 +68,7 @@ namespace Alchemy.Helpers
                 foreach (int[] item2 in list2)
                 {
                     if (CheckArrayEquality(item, item2))
-                        missCount = 0; ;
+                        missCount = 0;
                 }
                 count += missCount;
             }

@@ -482,7 +482,7 @@ namespace Alchemy.Helpers
 			{
 				U += Math.Pow(point - average, 2);
 			}
-			return (double)(U / points.Count);
+			return (U / points.Count);
 		}
 
 		/// <summary>
@@ -499,7 +499,7 @@ namespace Alchemy.Helpers
 			{
 				U += Math.Pow(point - average, 2);
 			}
-			return (double)(U / points.Length);
+			return (U / points.Length);
 		}
 		#endregion
 

@@ -30,7 +30,7 @@ namespace Alchemy.Helpers
 		/// <summary>
 		/// Bytes that have been read
 		/// </summary>
-		private List<int> ddd = new List<int>();
+		private List<int> readBytes = new List<int>();
 		#endregion
 
 		#region Getters and setters
@@ -70,9 +70,9 @@ namespace Alchemy.Helpers
 		/// <summary>
 		/// Ends the current read when the timer ticks
 		/// </summary>
-		/// <param name="o"></param>
 		/// <param name="sender"></param>
-		private void timedout(object o, EventArgs sender)
+		/// <param name="e"></param>
+		private void timedout(object sender, EventArgs e)
 		{
 			done = true;
 		}
@@ -107,7 +107,7 @@ namespace Alchemy.Helpers
 		/// <returns>the byte read, or -1</returns>
 		public override int ReadByte()
 		{
-			int by = -1; ;
+			int by = -1;
 			// The timer's Tick only sets done on the dispatcher thread. If this method spins on
 			// that same thread, the tick cannot run, so the loop also ends once the timeout passes.
 			done = false;
@@ -120,9 +120,9 @@ namespace Alchemy.Helpers
 					if (data.Count > 0)
 					{
 						by = data.Dequeue();
-						// Every byte returned is also recorded in ddd, which keeps growing and is
-						// never read in this class.
-						ddd.Add(by);
+						// Every byte returned is also recorded in readBytes, which keeps growing and
+						// is never read in this class.
+						readBytes.Add(by);
 						done = true;
 					}
 				}
